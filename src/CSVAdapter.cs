@@ -11,7 +11,7 @@ namespace CyriRex.Tools.CSVAdapter
     /// <summary>
     /// Helper Exception for capsulating error codes, and cell infos
     /// </summary>
-    class CSVAdapterException : Exception
+    public class CSVAdapterException : Exception
     {
         /// <summary>
         /// returns the Code of the Error occured
