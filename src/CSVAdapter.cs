@@ -105,7 +105,8 @@ namespace CyriRex.Tools.CSVAdapter
         /// <summary>
         /// Defines the rows which are interpreted as header rows if HeaderRows > 0
         /// </summary>
-        public int HeaderRows { get; set; } = 1;
+        public int HeaderRows { get { return headerRows; } set { headerRows = Math.Max(value, 0); } }
+        private int headerRows = 1;
 
         /// <summary>
         /// Constructor
@@ -113,8 +114,7 @@ namespace CyriRex.Tools.CSVAdapter
         /// <param name="HeaderRows"></param>
         public CSVTableAdapter(int HeaderRows = 1)
         {
-            // Values of 0 or less mean there is no header. Elsewhere, loops start at HeaderRows,
-            // so a negative value would index before the first line.
+            // Values of 0 or less mean there is no header; the property stores them as 0.
             this.HeaderRows = HeaderRows;
         }
 
@@ -176,9 +176,8 @@ namespace CyriRex.Tools.CSVAdapter
         {
             CheckForEmptyTable(Table);
 
-            // Splits only on Environment.NewLine. Content with other line endings stays as one
-            // line, or keeps stray CR characters in its last field.
-            var lines = Content.Split(new string[] { Environment.NewLine }, StringSplitOptions.None);
+            // Splits on CRLF, LF and CR, as File.ReadAllLines does.
+            var lines = Content.Split(new string[] { "\r\n", "\r", "\n" }, StringSplitOptions.None);
             ParseToTable(ref Table, lines);
         }
 
@@ -189,7 +188,7 @@ namespace CyriRex.Tools.CSVAdapter
         /// <returns></returns>
         public DataTable FromStringRaw(string Content)
         {
-            var lines = Content.Split(new string[] { Environment.NewLine }, StringSplitOptions.None);
+            var lines = Content.Split(new string[] { "\r\n", "\r", "\n" }, StringSplitOptions.None);
             return ParseToTableRaw(lines);
         }
 
@@ -658,7 +657,7 @@ namespace CyriRex.Tools.CSVAdapter
                                     done = true;
                                 // Moves past the match so the next IndexOf cannot find the same
                                 // position again; once done, this also puts i on the delimiter, so
-                                // curr_index = i + 1 starts the next field.
+                                // curr_index = i + Delimiter.Length starts the next field.
                                 i += 1; //increase by one to start at next search
                             }
                         }
@@ -682,10 +681,12 @@ namespace CyriRex.Tools.CSVAdapter
                             i = Line.Length;
                         result.Add(Line.Substring(curr_index, i - curr_index));
                     }
-                    // Skips one character past i. This assumes a one-character delimiter; with a
-                    // longer delimiter, later fields would begin partway inside it.
-                    curr_index = i + 1;
+                    // Skips the delimiter at i, whatever its length.
+                    curr_index = i + Delimiter.Length;
                 }
+                // A line ending with the delimiter ends with an empty cell.
+                if (curr_index == Line.Length)
+                    result.Add(string.Empty);
             }
 
             return result.ToArray();

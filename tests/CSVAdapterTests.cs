@@ -71,6 +71,18 @@ namespace CyriRex.Tools.CSVAdapter.Tests
             Assert.Equal(new object[] { "a", -3, 2.25, new DateTime(2023, 12, 31) }, table.Rows[0].ItemArray);
         }
 
+        [Fact]
+        public void StringImportsSplitOnCRLFLFAndCR()
+        {
+            string csv = "Name;Amount;Price;Day\r\nx;1;1;20240101\ny;2;2;20240102\rz;3;3;20240103\r\n";
+            DataTable table = NewTable();
+            new CSVTableAdapter().FromString(ref table, csv);
+            DataTable raw = new CSVTableAdapter().FromStringRaw(csv);
+
+            Assert.Equal(new object[] { "x", "y", "z" }, table.Rows.Cast<DataRow>().Select(r => r["Name"]));
+            Assert.Equal(new object[] { "20240101", "20240102", "20240103" }, raw.Rows.Cast<DataRow>().Select(r => r["Day"]));
+        }
+
         // --- import into a new all-string table ---
 
         [Fact]
@@ -112,6 +124,7 @@ namespace CyriRex.Tools.CSVAdapter.Tests
         [Theory]
         [InlineData(0, 1)]
         [InlineData(3, 4)]
+        [InlineData(-1, 1)]
         public void HeaderRowsAreWrittenAndReadBack(int HeaderRows, int ExpectedLines)
         {
             DataTable table = NewTable();
@@ -130,6 +143,8 @@ namespace CyriRex.Tools.CSVAdapter.Tests
 
         [Theory]
         [InlineData(";", "\"a;b\";\"say \"\"hi\"\"\";x", new[] { "a;b", "say \"hi\"", "x" })]
+        [InlineData(";", "\"a;b\";1;", new[] { "a;b", "1", "" })]
+        [InlineData("||", "\"a||b\"||c", new[] { "a||b", "c" })]
         public void QuotedCellsAreSplitAndUnescaped(string Delimiter, string Line, string[] Cells)
         {
             DataTable table = new CSVTableAdapter(0) { Delimiter = Delimiter }.FromStringRaw(Line);
