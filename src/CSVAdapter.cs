@@ -620,7 +620,7 @@ namespace CyriRex.Tools.CSVAdapter
                     // if its quoted - we have to parse manually until we find a matching quoute
                     if (Line[curr_index] == '"')
                     {
-                        i = curr_index;
+                        i = curr_index + 1; //search behind the opening quote
                         bool done = false;
 
                         // Scans for each quote-plus-delimiter pair until one closes the field.

@@ -144,6 +144,7 @@ namespace CyriRex.Tools.CSVAdapter.Tests
         [Theory]
         [InlineData(";", "\"a;b\";\"say \"\"hi\"\"\";x", new[] { "a;b", "say \"hi\"", "x" })]
         [InlineData(";", "\"a;b\";1;", new[] { "a;b", "1", "" })]
+        [InlineData(";", "\";x\";y", new[] { ";x", "y" })]
         [InlineData("||", "\"a||b\"||c", new[] { "a||b", "c" })]
         public void QuotedCellsAreSplitAndUnescaped(string Delimiter, string Line, string[] Cells)
         {
