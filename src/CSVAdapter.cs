@@ -404,7 +404,7 @@ namespace CyriRex.Tools.CSVAdapter
             var expectedColLength = columnsTypes.Length;
 
             //check header rows first
-            if (HeaderRows > 0 && ParseLine(ContentLines[0]).Length != expectedColLength)
+            if (HeaderRows > 0 && ParseLine(ContentLines.FirstOrDefault()).Length != expectedColLength)
             {
                 Table.Rows.Clear();
                 throw new CSVAdapterException(CSVAdapterExceptionCodes.ec_InvalidColumnCount, Properties.Messages.invalid_column_count);
@@ -566,7 +566,7 @@ namespace CyriRex.Tools.CSVAdapter
         private string EncloseInQuoutes(string Value)
         {
             //if the string contains even one of the special chars which are
-            if (Value.Contains(Delimiter) || Value.Contains(QUOUTE))
+            if (Value.Contains(Delimiter) || Value.Contains(QUOUTE) || Value.Contains("\r") || Value.Contains("\n"))
                 Value = string.Format("{0}{1}{0}", QUOUTE, Value.Replace(QUOUTE, ESCAPED_QUOUTE));
             return Value;
         }
@@ -608,8 +608,8 @@ namespace CyriRex.Tools.CSVAdapter
             //start with full parsing
             List<string> result = new List<string>();
 
-            //if the string does not contain the delimiter - just simply return one value with the whole string
-            if (Line.IndexOf(Delimiter) == -1)
+            //if the string does not contain the delimiter and is not quoted - just simply return one value with the whole string
+            if (Line.IndexOf(Delimiter) == -1 && Line[0] != '"')
                 result.Add(Line);
             else
             {

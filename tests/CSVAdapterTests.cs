@@ -108,9 +108,10 @@ namespace CyriRex.Tools.CSVAdapter.Tests
             DataTable table = NewTable();
             table.Columns["Name"].Caption = "Full Name";
             table.Rows.Add("Müller \"M\"; Sohn", 7, 0.5, new DateTime(2024, 3, 4));
+            table.Rows.Add("two\nlines", 1, 1, new DateTime(2024, 3, 5));
             CSVTableAdapter adapter = new CSVTableAdapter();
             string nl = Environment.NewLine;
-            string expected = "Full Name;Amount;Price;Day" + nl + "\"Müller \"\"M\"\"; Sohn\";7;0.5;20240304" + nl;
+            string expected = "Full Name;Amount;Price;Day" + nl + "\"Müller \"\"M\"\"; Sohn\";7;0.5;20240304" + nl + "\"two\nlines\";1;1;20240305" + nl;
             string fileName = Path.GetTempFileName();
 
             Assert.Equal(expected, adapter.ToString(table));
@@ -145,6 +146,7 @@ namespace CyriRex.Tools.CSVAdapter.Tests
         [InlineData(";", "\"a;b\";\"say \"\"hi\"\"\";x", new[] { "a;b", "say \"hi\"", "x" })]
         [InlineData(";", "\"a;b\";1;", new[] { "a;b", "1", "" })]
         [InlineData(";", "\";x\";y", new[] { ";x", "y" })]
+        [InlineData(";", "\"say \"\"hi\"\"\"", new[] { "say \"hi\"" })]
         [InlineData("||", "\"a||b\"||c", new[] { "a||b", "c" })]
         public void QuotedCellsAreSplitAndUnescaped(string Delimiter, string Line, string[] Cells)
         {
